@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CheatMenu : MonoBehaviour
+{
+    /// <summary>
+    /// The owner's object name is the command text that debugConsole checks.
+    /// </summary>
+    public void onCommand(GameObject owner)
+    {
+        string NAME = owner.name;
+
+        debugConsole.instance.CommandCheck(NAME);
+    }
+}
