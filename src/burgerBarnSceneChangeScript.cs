@@ -8,7 +8,7 @@ using GameManagement;
 /// Saves progress and loads the scene picked in sceneToGoTo, behind a loading screen and audio
 /// fade.
 /// </summary>
-public class burgerBarnSceneChangeScript : MonoBehaviour
+public class burgerBarnSceneChangeScript : MonoBehaviour, IInteractive
 {
     bool isChanging = false;
     //useful if we want to switch to a secondary scene, or if we want to jump to a place that has multiple entrances (via third floor && city)

@@ -4,13 +4,13 @@ using UnityEngine;
 /// Money object: work money is carried and thrown to be spent, while other money is a hidden dollar
 /// picked up once.
 /// </summary>
-public class currencyScript : MonoBehaviour, ICrosshair, IInteractive
+public class currencyScript : MonoBehaviour, ICrosshair, IInteractive, IUsable
 {
     public bool isUsable;
     public int worth;
     public bool isWorkMoney;
     public int secretDollarID;
-    public bool usable { get; set; }
+    public bool usable { get => isUsable; set => isUsable = value; }
     public bool isBeingUsed { get; set; }
 
     private void Start()

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Delivery box that can be picked up; it is usable only after being thrown.
 /// </summary>
-public class deliveryBoxScript : MonoBehaviour, ICrosshair
+public class deliveryBoxScript : MonoBehaviour, ICrosshair, IUsable
 {
     /// <summary>
     /// Set once the box has been counted in a delivery zone, so it is never counted twice.

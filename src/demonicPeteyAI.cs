@@ -293,7 +293,7 @@ public class demonicPeteyAI : MonoBehaviour
                 DisappearFakeBurger();
                 // Defeat is saved to disk and also mirrored into the progress manager, which Start
                 // reads to skip the respawn.
-                FileBasedPrefs.SetInt("DefeatPetey", 1);
+                FileBasedPrefs.SetInt("defeatpetey", 1);
                 progressManager.instance.defeatPetey = 1;
                 break;
         }

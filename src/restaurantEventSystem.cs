@@ -7,6 +7,8 @@ using RoomMaster = Restaurant.restaurantManagement;
 /// </summary>
 public class restaurantEventSystem : MonoBehaviour
 {
+    public static restaurantEventSystem instance;
+
     public bool isActive;
 
     [SerializeField]
@@ -45,11 +47,11 @@ public class restaurantEventSystem : MonoBehaviour
     public Events lastEvent;
     [Header("Toilet Backup")]
     [SerializeField]
-    private toiletEventScript toiletEvent;
+    private toiletClogEventScript toiletEvent;
     
     [Header("Trash Overflow")]
     [SerializeField]
-    private trashEventScript trashEvent;
+    private trashSystemScript trashEvent;
 
     [Header("Front Sign Powerdown")]
     [SerializeField]
@@ -59,6 +61,11 @@ public class restaurantEventSystem : MonoBehaviour
     [SerializeField]
     private deliveryEventScript deliveryEvent;
     
+    void Awake()
+    {
+        instance = this;
+    }
+
     void Start()
     {
         rm = GetComponentInParent<RoomMaster>();
@@ -170,12 +177,12 @@ public class restaurantEventSystem : MonoBehaviour
 
     void BackupToilet()
     {
-        toiletEvent.ClogToilets();
+        toiletEvent.Backup();
     }
 
     void OverflowGarbage()
     {
-        trashEvent.StartTrash();
+        trashEvent.Initiate();
     }
 
     void TurnOffSign()

@@ -34,6 +34,21 @@ public class savableItemManager : MonoBehaviour
         
     }
 
+    /// <summary>
+    /// Adopts the scene's savable items on layer 28, as the trigger does, so they are kept when
+    /// the player leaves the Apartment.
+    /// </summary>
+    public void SaveItems()
+    {
+        foreach (savableItemScript item in FindObjectsOfType<savableItemScript>())
+        {
+            if (item.gameObject.layer == 28)
+            {
+                item.transform.parent = transform;
+            }
+        }
+    }
+
     void Start()
     {
         

@@ -103,7 +103,7 @@ public class sceneChangeScript : MonoBehaviour, IInteractive, ICrosshair
         {
             try
             {
-                newSavableItemManagerScript.instance.SaveItems();
+                savableItemManager.instance.SaveItems();
             }
             catch
             {

@@ -52,7 +52,7 @@ public class toiletClogEventScript : MonoBehaviour, IInteractive, ICrosshair
             {
                 backedUp = false;
                 brokeFX.SetActive(false);
-                eventSystemScript.instance.FinishEvent(true);
+                restaurantEventSystem.instance.CompleteEvent();
                 clogCount = 0;
                 plungeCount = 0;
                 flush.Play();

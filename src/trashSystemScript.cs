@@ -57,7 +57,7 @@ public class trashSystemScript : MonoBehaviour
                 if(trashIndex >= totalTrashbags)
                 {
                     isActive = false;
-                    eventSystemScript.instance.FinishEvent(true);
+                    restaurantEventSystem.instance.CompleteEvent();
                 }
             }
 
@@ -66,9 +66,9 @@ public class trashSystemScript : MonoBehaviour
             // finished by it.
             if (ratbert != null && ratbert.dead == true)
             {
-                if(eventSystemScript.instance.events == eventSystemScript.Events.rat)
+                if(restaurantEventSystem.instance.lastEvent == restaurantEventSystem.Events.blah)
                 {
-                    eventSystemScript.instance.FinishEvent(true);
+                    restaurantEventSystem.instance.CompleteEvent();
                 }
                 trashThrowSound.clip = trashClips[Random.Range(0, trashClips.Length)];
                 trashThrowSound.Play();

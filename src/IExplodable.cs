@@ -1,0 +1,7 @@
+/// <summary>
+/// Something an explosion acts on.
+/// </summary>
+public interface IExplodable
+{
+    void OnExplosion();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The money an item is worth when sold.
+/// </summary>
+public interface IValue
+{
+    int value { get; }
+}

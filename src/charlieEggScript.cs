@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Egg that bursts when it touches a burn surface; the bang is a noise Charlie comes to search.
+/// </summary>
+public class charlieEggScript : MonoBehaviour
+{
+    [SerializeField] GameObject explosion;
+
+    private bool exploded;
+
+    /// <summary>
+    /// Shows the burst where the egg was, alerts Charlie to the spot and removes the egg. Only the
+    /// first call counts.
+    /// </summary>
+    public void Explode()
+    {
+        if (exploded)
+        {
+            return;
+        }
+        exploded = true;
+        explosion.SetActive(true);
+        // Detached so the burst outlives the egg.
+        explosion.transform.parent = null;
+        // Charlie is only active once the power is on, so there may be no one to hear it.
+        if (evilCharlieAI.instance != null)
+        {
+            evilCharlieAI.instance.InvestigateNoise(transform.position);
+        }
+        Destroy(gameObject);
+    }
+}
