@@ -33,6 +33,39 @@ public abstract class GameTest : IDisposable
         Host.Run(seconds);
     }
 
+    /// <summary>
+    /// Loads a gameplay scene holding the managers, the player and the HUD (Scenes.Gameplay) and
+    /// what the test adds; the save is loaded as on any scene load.
+    /// </summary>
+    protected static void LoadGameplay(string scene, Action extra = null, float seconds = 0.1f)
+    {
+        PlayerPrefs.SetInt("FirstPlay", 1);
+        Host.OnScene(scene, () =>
+        {
+            Scenes.Gameplay();
+            extra?.Invoke();
+        });
+        LoadScene(scene, seconds);
+    }
+
+    /// <summary>An object with a collider box, as a scene's props have.</summary>
+    protected static GameObject Prop(string name, Vector3 position)
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        go.AddComponent<BoxCollider>();
+        return go;
+    }
+
+    protected static GameObject PlayerBody => GameObject.Find("Main Character");
+
+    /// <summary>The player turns the camera to the object and presses the Use key.</summary>
+    protected static void UseOn(GameObject target)
+    {
+        GameObject.Find("Camera").transform.LookAt(target.transform.position);
+        Host.Tap(KeyCode.Mouse0);
+    }
+
     protected static void Click(string buttonName) => Host.Click(GameObject.Find(buttonName).GetComponent<UnityEngine.UI.Button>());
 
     protected static string ActiveScene => SceneManager.GetActiveScene().name;
