@@ -56,12 +56,16 @@ public static class Program
                 Console.Error.WriteLine("Unknown word: " + word);
                 return 2;
             }
-            // The game's own waits (loading screens, the menu's intro) run their course.
+            // The game's own waits (loading screens, the menu's intro) run their course, and so
+            // do the story's lead-in scenes (build index 2 to 4), which hand on by themselves.
             Host.RunUntil(() => SceneManager.GetActiveScene().name != scene, 10f);
+            if (SceneManager.GetActiveScene().buildIndex is >= 2 and <= 4)
+                Host.RunUntil(() => SceneManager.GetActiveScene().buildIndex is < 2 or > 4, 120f);
             Host.Run(3f);
         }
 
-        Host.Shutdown();
+        // The player closes the game's window: the engine sends OnApplicationQuit, as on Quit.
+        if (!Host.QuitRequested) Application.Quit();
         foreach (string error in Host.Errors) Console.WriteLine("Engine error: " + error);
         Console.WriteLine("Active scene: " + SceneManager.GetActiveScene().name);
         string save = Path.Combine(Application.persistentDataPath, "saveData.txt");

@@ -73,11 +73,13 @@ public class MainMenuScript : MonoBehaviour
         }
 
         // This flag is kept in PlayerPrefs, not FileBasedPrefs, so wiping FileBasedPrefs does not
-        // re-trigger this one-time wipe of both stores.
+        // re-trigger this one-time wipe of both stores. The defaults were just set, so the wipe
+        // keeps "firstrebind".
         if (PlayerPrefs.GetInt("FirstPlay", 0) == 0)
         {
             PlayerPrefs.DeleteAll();
             FileBasedPrefs.DeleteAll();
+            FileBasedPrefs.SetInt("firstrebind", 1);
             PlayerPrefs.SetInt("FirstPlay", 1);
         }
         // AudioListener.pause, Time.timeScale and AudioListener.volume are global and survive
@@ -372,11 +374,11 @@ public class MainMenuScript : MonoBehaviour
         // The scene loads 5 s later, so the prefs written below are in place before it starts.
         StartCoroutine(DelayedStart("Surgery"));
         FileBasedPrefs.SetString("language", language);
-        // When subtitles were on, the tag selector is forced to 1 rather than restored.
+        // When subtitles were on, the flag and the tag selector value are put back.
         if (subFlag == 1)
         {
             FileBasedPrefs.SetInt("Subtitles", subFlag);
-            FileBasedPrefs.SetInt("subtitle_tagHSelectorValue", 1);
+            FileBasedPrefs.SetInt("subtitle_tagHSelectorValue", tag);
         }
         foreach (var go in mainMenuSelections)
         {
@@ -521,6 +523,9 @@ public class MainMenuScript : MonoBehaviour
             case "OoB_3":
                 FileBasedPrefs.SetString("lastScene", "ParkingGarage");
                 SceneManager.LoadSceneAsync("OoB_3");
+                break;
+            case "EndingLaboratory":
+                SceneManager.LoadSceneAsync("EndingLaboratory");
                 break;
         }
     }

@@ -65,11 +65,13 @@ namespace GameManagement
         }
 
         /// <summary>
-        /// Puts up the loading screen.
+        /// The scene is being left: the callers put up the loading screen themselves, and from now
+        /// on the pause key is off, as in a cutscene, so the pause menu cannot come up over the
+        /// loading screen or stop the timed load. The next scene's HUD starts with it on again.
         /// </summary>
         public static void StartLoading()
         {
-            Object.Instantiate(Resources.Load<GameObject>("UI/Loading Screen"));
+            playerFunctionHelper.instance.canPause = false;
         }
 
         /// <summary>

@@ -1,15 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The appliance power button: turns the hot dog warmers and their lights on or off.
+/// The appliance power button beside the clock: turns the hot dog warmers on or off.
 /// </summary>
 public class applianceControlScript : MonoBehaviour, IInteractive, ICrosshair
 {
     public static applianceControlScript instance;
 
     [SerializeField] hotdog_WarmerScript[] warmers;
-    [SerializeField] GameObject[] applianceLights;
-    [SerializeField] AudioSource source;
 
     public bool appliancesOn;
 
@@ -30,10 +28,5 @@ public class applianceControlScript : MonoBehaviour, IInteractive, ICrosshair
         {
             w.isHot = appliancesOn;
         }
-        foreach (GameObject g in applianceLights)
-        {
-            g.SetActive(appliancesOn);
-        }
-        source.Play();
     }
 }

@@ -15,11 +15,10 @@ public class bossPhonecallManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A new call cuts off any call still playing.
+    /// A new call cuts off any call still playing: the source starts its new clip from the top.
     /// </summary>
     public void PlayCall(AudioClip call)
     {
-        callSource.Stop();
         callSource.clip = call;
         callSource.Play();
     }

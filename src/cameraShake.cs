@@ -29,9 +29,7 @@ public class cameraShake : MonoBehaviour
     {
 		if (shakeDuration > 0)
 		{
-			// originalPos's world position is assigned as the local position, so the two match
-			// only when the parent has no offset.
-			camTransform.localPosition = originalPos.transform.position + Random.insideUnitSphere * shakeAmount;
+			camTransform.position = originalPos.transform.position + Random.insideUnitSphere * shakeAmount;
 
 			// decreaseFactor scales how fast time runs down; 2 halves the shake length.
 			shakeDuration -= Time.deltaTime * decreaseFactor;
@@ -39,7 +37,7 @@ public class cameraShake : MonoBehaviour
 		else
 		{
 			shakeDuration = 0f;
-			camTransform.localPosition = originalPos.transform.position;
+			camTransform.position = originalPos.transform.position;
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class cdCollectScript : MonoBehaviour
             // PlayClipAtPoint is used because the object is destroyed on the next line, which
             // would cut off its own AudioSource.
             AudioSource.PlayClipAtPoint(source.clip, transform.position, 0.35f);
-            GameManagement.UtilityScript.ContextPopup("Collectibles", "Listen to these at the restaruant!");
+            GameManagement.UtilityScript.ContextPopup("Collectibles", "Listen to these at the restaurant!");
             // The root object is destroyed, so the disc model and its parents go with it.
             Destroy(transform.root.gameObject);
         }

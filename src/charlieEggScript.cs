@@ -7,19 +7,11 @@ public class charlieEggScript : MonoBehaviour
 {
     [SerializeField] GameObject explosion;
 
-    private bool exploded;
-
     /// <summary>
-    /// Shows the burst where the egg was, alerts Charlie to the spot and removes the egg. Only the
-    /// first call counts.
+    /// Shows the burst where the egg was, alerts Charlie to the spot and removes the egg.
     /// </summary>
     public void Explode()
     {
-        if (exploded)
-        {
-            return;
-        }
-        exploded = true;
         explosion.SetActive(true);
         // Detached so the burst outlives the egg.
         explosion.transform.parent = null;

@@ -62,11 +62,11 @@ public class coffeeShopManager : MonoBehaviour
         isOpen = true;
         customerLoop = StartCoroutine(CustomerLoop());
         // Each location gets one roll, and an item lands there half the time, Range(1, 3) giving 1
-        // or 2; placement picks a random location, so one spot can get several items.
+        // or 2.
         for(int i = 0; i < clutterSpawnLocations.Count; i++)
         {
             // spawnableItems must not be empty if any clutter location exists.
-            if(Random.Range(1, 3) > 1) { Instantiate(spawnableItems[Random.Range(0, spawnableItems.Count)], clutterSpawnLocations[Random.Range(0, clutterSpawnLocations.Count)].transform.position, Quaternion.identity); }
+            if(Random.Range(1, 3) > 1) { Instantiate(spawnableItems[Random.Range(0, spawnableItems.Count)], clutterSpawnLocations[i].transform.position, Quaternion.identity); }
         }
     }
 

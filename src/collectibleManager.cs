@@ -80,12 +80,9 @@ public class collectibleManager : MonoBehaviour
     public void SaveData()
     {
         SaveMusicData();
-        // sd
+        // sd: the secret dollars are saved by currencyScript when picked up; the fields here may
+        // be older than that, so they are not written back.
         FileBasedPrefs.SetInt("cds", cds);
-        FileBasedPrefs.SetInt("sd1", sd1);
-        FileBasedPrefs.SetInt("sd2", sd2);
-        FileBasedPrefs.SetInt("sd3", sd3);
-        FileBasedPrefs.SetInt("sd4", sd4);
         // sg
         FileBasedPrefs.SetInt("sg1", sg1);
         FileBasedPrefs.SetInt("sg2", sg2);

@@ -96,7 +96,7 @@ public class dailyInfractionBoardScript : MonoBehaviour
     {
         if ((burgerFarmManager.instance.isOnTheClock == true)&&(burgerFarmManager.instance.isOpen == true))
         {
-            if (strikeIndex > -1)
+            if (strikeIndex > 0)
             {
                 // The icon to hide is picked by infractionCount rather than strikeIndex, so the
                 // two counters must move together.

@@ -73,7 +73,8 @@ public class debugConsole : MonoBehaviour
                                 inputText.text = newText;
                             }
                         }
-                        else
+                        // The backquote that opens or closes the console is not typed into it.
+                        else if (inputString[i] != '`')
                         {
                             inputText.text += inputString[i];
                         }

@@ -170,8 +170,8 @@ public class demonicPeteyAI : MonoBehaviour
             preMusic.Play();
         }
         // If the boss was woken before but not defeated, the fight restarts on load after the
-        // power boxes are switched again.
-        if (FileBasedPrefs.GetInt("AwokePetey", 0) == 1 && progressManager.instance.defeatPetey == 0)
+        // power boxes are switched again; a boss already awake (the City) is not woken twice.
+        if (!awake && FileBasedPrefs.GetInt("AwokePetey", 0) == 1 && progressManager.instance.defeatPetey == 0)
         {
             StartCoroutine(TimedRespawn());
         }

@@ -115,7 +115,10 @@ public class doorScript : MonoBehaviour, IInteractive, ICrosshair
 					// keeps its value.
 					if (isLevelTransition == true)
 					{
-						StartCoroutine(SceneChange());
+						if (!isChanging)
+						{
+							StartCoroutine(SceneChange());
+						}
 						return;
 					}
 

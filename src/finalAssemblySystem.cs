@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class finalAssemblySystem : MonoBehaviour
 {
-    [SerializeField] AudioSource explodeSound;
-
     List<GameObject> ingredients = new List<GameObject>();
 
     void OnTriggerEnter(Collider other)
@@ -41,6 +39,5 @@ public class finalAssemblySystem : MonoBehaviour
             }
         }
         ingredients.Clear();
-        explodeSound.Play();
     }
 }

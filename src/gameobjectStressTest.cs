@@ -13,7 +13,10 @@ public class gameobjectStressTest : MonoBehaviour
 
 	void Update()
 	{
-		Input.GetKeyDown(KeyCode.P);
+		if (Input.GetKeyDown(KeyCode.P))
+		{
+			StartCoroutine(Spawn());
+		}
 	}
 
 	IEnumerator Spawn()

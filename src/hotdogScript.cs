@@ -44,7 +44,7 @@ public class hotdogScript : MonoBehaviour {
 			    frySound.Play();
 		    }
 	    }
-	    else{
+	    else if (!isBurning){
 		    if (grease.isPlaying){
 			    grease.Stop();
 		    }

@@ -10,7 +10,6 @@ public class iBlakeScript : MonoBehaviour
     public static iBlakeScript instance;
 
     [SerializeField] private AudioSource voice;
-    [SerializeField] private AudioClip introClip;
 
     void Awake()
     {
@@ -39,7 +38,6 @@ public class iBlakeScript : MonoBehaviour
         playerFunctionHelper.instance.canPause = false;
         pauseControllerScript.instance.canPause = false;
         UtilityScript.PausePlayer();
-        voice.clip = introClip;
         voice.Play();
         yield return new WaitWhile(() => voice.isPlaying);
         UtilityScript.ResumePlayer();

@@ -12,11 +12,11 @@ public class iceWallScript : MonoBehaviour, ICrosshair, IInteractive, IExplodabl
     // Start is called before the first frame update
     void Start()
     {
-        // In endless mode the saved state is ignored and explosionSound stays unset.
+        explosionSound = GetComponentInChildren<AudioSource>();
+        // In endless mode the saved state is ignored.
         if (burgerFarmManager.instance.EndlessMode){
 	        return;
         }
-        explosionSound = GetComponentInChildren<AudioSource>();
         // A value of 1 means this wall was already blown up in an earlier session, so it is
         // removed at load.
         if (FileBasedPrefs.GetInt(playerPrefID, 0) == 1){

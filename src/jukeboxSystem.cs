@@ -17,8 +17,6 @@ public class jukeboxSystem : MonoBehaviour
     [SerializeField] musicAlbum[] albums;
 
     public List<AudioClip> songs = new List<AudioClip>();
-    public List<string> songTitles = new List<string>();
-    public string currentSong;
     int songIndex = -1;
     bool acm;
 
@@ -39,7 +37,6 @@ public class jukeboxSystem : MonoBehaviour
         {
             songIndex = (songIndex + 1) % songs.Count;
             source.clip = songs[songIndex];
-            currentSong = songTitles[songIndex];
             source.Play();
         }
     }
@@ -55,13 +52,11 @@ public class jukeboxSystem : MonoBehaviour
             cm.seacoastRow, cm.superBarnyardBuds };
 
         songs.Clear();
-        songTitles.Clear();
         for (int i = 0; i < albums.Length && i < owned.Length; i++)
         {
             if (owned[i] == 1)
             {
                 songs.AddRange(albums[i].songs);
-                songTitles.AddRange(albums[i].songTitles);
             }
         }
         // Start over at the first song when the list has shrunk below the current one.

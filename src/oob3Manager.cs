@@ -164,8 +164,7 @@ public class oob3Manager : MonoBehaviour
             FinishObjective(1);
         }
 
-        // MagmaUpdate runs once, not every frame. It only respawns the player if magmaRise is
-        // already true at Start.
+        // MagmaUpdate waits for magmaRise, then moves the player to the magma spawn.
         StartCoroutine(MagmaUpdate());
 
         if (playtest == true)
@@ -313,9 +312,8 @@ public class oob3Manager : MonoBehaviour
             
         }
 
-        // This is a separate if, not else-if. When pipes are finished, "contain" is assigned after
-        // any earlier objective in the same pass, so it replaces it.
-        if (pipesFinished == true)
+        // Power comes first: "contain" is assigned only once power is on and pipes are finished.
+        else if (pipesFinished == true)
         {
             switch (progressManager.instance.language)
             {
@@ -419,6 +417,7 @@ public class oob3Manager : MonoBehaviour
 
     IEnumerator MagmaUpdate()
     {
+        yield return new WaitUntil(() => this.magmaRise);
         if(this.magmaRise == true)
         {
             yield return new WaitForEndOfFrame();
@@ -428,8 +427,8 @@ public class oob3Manager : MonoBehaviour
 
     IEnumerator MagmaTimer()
     {
-        // magmaRise turns true 8 seconds after the flood starts. Only a MagmaUpdate run after that
-        // point will teleport the player.
+        // magmaRise turns true 8 seconds after the flood starts; MagmaUpdate then teleports the
+        // player.
         yield return new WaitForSeconds(8);
         magmaRise = true;
     }

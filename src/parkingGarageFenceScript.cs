@@ -35,10 +35,11 @@ public class parkingGarageFenceScript : MonoBehaviour, IExplodable
     private void Start()
     {
         // Replays the blast on load, so the saved state shows the bent fence with its collider
-        // off. The bend sound also plays again.
+        // off; the bend sound is silenced again, as it was heard when the fence bent.
         if (FileBasedPrefs.GetInt(this.playerPrefID, 0) == 1)
         {
             OnExplosion();
+            fenceBendSFX.Stop();
         }
     }
 }

@@ -42,54 +42,52 @@ public class peteySceneChangeDoor : MonoBehaviour, ICrosshair, IInteractive
                     UtilityScript.ContextPopup("Locked Doors", "It won't budge!");
                     break;
 
-                // Only the English text speaks of locked doors. The other languages show a lights
-                // and flashlight message.
                 case "Spanish":
-                    UtilityScript.ContextPopup("Luces", "No funciona; usa la linterna.");
+                    UtilityScript.ContextPopup("Puerta cerrada", "Busca otro camino o prueba la cerradura de seguridad.");
                     break;
 
                 case "Portuguese":
-                    UtilityScript.ContextPopup("Luzes", "Não quer ceder! Use sua lanterna");
+                    UtilityScript.ContextPopup("Portas trancadas", "Encontre outro caminho ou mexa na tranca");
                     break;
 
                 case "Russian":
-                    UtilityScript.ContextPopup("Свет", "Не сдвинется с места! Используйте фонарик.");
+                    UtilityScript.ContextPopup("Запертые двери", "Найдите другой путь или попробуйте убрать засов.");
                     break;
 
                 case "French":
-                    UtilityScript.ContextPopup("Lumière", "L'interrupteur est coincé\u00A0! Utilise ta lampe-torche");
+                    UtilityScript.ContextPopup("Porte fermée", "Cherche un autre accès, ou essaie d'ouvrir le loquet");
                     break;
 
                 case "Turkish":
-                    UtilityScript.ContextPopup("Işıklar", "Yerinden oynamayacak! El fenerini kullan");
+                    UtilityScript.ContextPopup("Kilitli Kapılar", "Başka bir yol bul, ya da kilit dilini dene");
                     break;
 
                 case "Simplified Chinese":
-                    UtilityScript.ContextPopup("灯", "没反应！赶紧打开手电筒吧");
+                    UtilityScript.ContextPopup("门已锁", "找到钥匙，或者采用其他方法");
                     break;
 
                 case "Traditional Chinese":
-                    UtilityScript.ContextPopup("電燈", "一點反應也沒有！用你的閃光燈");
+                    UtilityScript.ContextPopup("上鎖的門", "找其他方法，或試試輔助鎖");
                     break;
 
                 case "Korean":
-                    UtilityScript.ContextPopup("조명", "꿈쩍도 안 합니다! 손전등을 사용하세요.");
+                    UtilityScript.ContextPopup("잠긴 문", "다른 길을 찾거나 문고리를 살펴보세요.");
                     break;
 
                 case "Japanese":
-                    UtilityScript.ContextPopup("電気", "電気がつきません！懐中電灯を使ってください");
+                    UtilityScript.ContextPopup("カギが掛かっている", "他の道を探すか、錠前を試しましょう。");
                     break;
 
                 case "Italian":
-                    UtilityScript.ContextPopup("Luci", "Non funziona! Usa la tua torcia.");
+                    UtilityScript.ContextPopup("Porte chiuse", "Trova un altro modo o prova la serratura");
                     break;
 
                 case "German":
-                    UtilityScript.ContextPopup("Licht", "Geht nicht! Benutze deine Taschenlampe.");
+                    UtilityScript.ContextPopup("Verschlossene Türen", "Finde einen anderen Weg oder versuche es mit dem Türriegel.");
                     break;
 
                 case "Polish":
-                    UtilityScript.ContextPopup("Światła", "Ani drgnie! Użyj latarki.");
+                    UtilityScript.ContextPopup("Zamknięte drzwi", "Znajdź inną drogę lub użyj zasuwki.");
                     break;
             }
         }

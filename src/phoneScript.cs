@@ -98,7 +98,7 @@ public class phoneScript : MonoBehaviour, IInteractive, ICrosshair
                     GameManagement.UtilityScript.ContextPopup("통신기", "상사가 때때로 호출할 테니 귀를 열어두세요.");
                     break;
                 case "Japanese":
-                    GameManagement.UtilityScript.ContextPopup("「通信機", "これからボスが話しかけてくるでしょう。よく聞きましょう");
+                    GameManagement.UtilityScript.ContextPopup("「通信機」", "これからボスが話しかけてくるでしょう。よく聞きましょう");
                     break;
                 case "Italian":
                     GameManagement.UtilityScript.ContextPopup("Il comunicatore", "Il tuo capo interverrà di tanto in tanto. Ascolta attentamente");

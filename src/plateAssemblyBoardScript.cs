@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Plating station: holds one plate in place until the diner bell sends it off to the pass.
+/// Plating station: holds one plate still until the diner bell lets it go.
 /// </summary>
 public class plateAssemblyBoardScript : MonoBehaviour
 {
     public bool hasPlate;
-
-    [SerializeField] Transform platePosition;
-    [SerializeField] Transform releasePosition;
 
     GameObject currentPlate;
 
@@ -19,15 +16,12 @@ public class plateAssemblyBoardScript : MonoBehaviour
         {
             hasPlate = true;
             currentPlate = other.transform.gameObject;
-            currentPlate.transform.position = platePosition.position;
-            currentPlate.transform.rotation = platePosition.rotation;
             currentPlate.GetComponent<Rigidbody>().isKinematic = true;
         }
     }
 
     public void ReleasePlate()
     {
-        currentPlate.transform.position = releasePosition.position;
         currentPlate.GetComponent<Rigidbody>().isKinematic = false;
         currentPlate = null;
         hasPlate = false;

@@ -136,6 +136,7 @@ public class playerBedScript : MonoBehaviour, IInteractive, ICrosshair
     private IEnumerator Sleep()
     {
         FileBasedPrefs.SetString("notes", "");
+        progressManager.instance.notes = "";
         FileBasedPrefs.SetInt("totalsolditems", 0);
         // Range with int bounds excludes the upper bound, so one of yawnSounds[0..2] plays; the
         // array needs at least three clips.

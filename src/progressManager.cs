@@ -214,9 +214,9 @@ public class progressManager : MonoBehaviour
             CreateDirectory(Application.persistentDataPath + "/Backup");
         }
     
-        // An empty save file is not backed up, so a blank save never replaces a good backup.
-        // FileInfo.Length throws FileNotFoundException if saveData.txt does not exist.
-        if(new System.IO.FileInfo(Application.persistentDataPath + "/saveData.txt").Length > 0){
+        // An empty or missing save file (a fresh install) is not backed up, so a blank save never
+        // replaces a good backup.
+        if(System.IO.File.Exists(Application.persistentDataPath + "/saveData.txt") && new System.IO.FileInfo(Application.persistentDataPath + "/saveData.txt").Length > 0){
             //use save data to make a json, write it to savebackup.txt
             string jsonText = FileBasedPrefs.GetSaveFileAsJson();
             System.IO.File.WriteAllText(Application.persistentDataPath + "/Backup/savebackup.txt", jsonText);
@@ -519,7 +519,7 @@ public class progressManager : MonoBehaviour
             
             FileBasedPrefs.SetInt("stats_totalsteps", totalSteps);
             FileBasedPrefs.SetInt("stats_income", totalIncome);
-            FileBasedPrefs.SetString("notes", "");
+            FileBasedPrefs.SetString("notes", notes);
             // The hint manager is not present in every scene, so a missing one is logged and the
             // save goes on.
             try {

@@ -134,6 +134,8 @@ public class restaurantEventSystem : MonoBehaviour
                 // The max is exclusive, so this gives 1 to 4, covering every case.
                 evnt = Random.Range(1, 5);
             }
+            // Events names the first two cases in the same order; the rat check reads it.
+            lastEvent = (Events)evnt;
             // Set after isActive, so Update starts counting on the next frame.
             timer = 45f;
             switch (evnt)

@@ -34,7 +34,6 @@ public class roomFanScript : MonoBehaviour
         hasStopped = FileBasedPrefs.GetInt("bossventfan", 0);
         if (hasStopped == 1)
         {
-            // On load this also plays the power-down sound again.
             StopFan();
         }
         else
@@ -51,6 +50,7 @@ public class roomFanScript : MonoBehaviour
         // Switching off the blocker opens the way through the vent.
         blocker.SetActive(false);
         fanSound.Stop();
-        fanPowerDown.Play();
+        // Only a fan stopped now powers down audibly, not one loaded as stopped.
+        if (hasStopped == 0) fanPowerDown.Play();
     }
 }

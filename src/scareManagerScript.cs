@@ -135,8 +135,8 @@ public class scareManagerScript : MonoBehaviour
     {
         if (SceneManager.GetActiveScene().name == "BurgerFarm")
         {
-            // The max is exclusive, so only 0 to 2 come up and case 3 is never picked.
-            var random = Random.Range(0, 3);
+            // The max is exclusive, so 0 to 3 come up, one case each.
+            var random = Random.Range(0, 4);
             switch (random)
             {
                 case 0:

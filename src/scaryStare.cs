@@ -40,18 +40,17 @@ public class scaryStare : MonoBehaviour {
             // faster than it turns away when seen; within 6 units it always eases off.
             if (distance > 6f) {
                 if (visible && lookat.solver.IKPositionWeight > 0) {
-                    lookat.solver.IKPositionWeight -= Time.deltaTime;
+                    lookat.solver.IKPositionWeight -= 0.1f;
                 }
                 if (!visible && lookat.solver.IKPositionWeight < 1) {
-                    lookat.solver.IKPositionWeight += Time.deltaTime * 3;
+                    lookat.solver.IKPositionWeight += 0.1f * 3;
                 }
             } else {
                 if (lookat.solver.IKPositionWeight > 0) {
-                    lookat.solver.IKPositionWeight -= Time.deltaTime / 2;
+                    lookat.solver.IKPositionWeight -= 0.1f / 2;
                 }
             }
-            // Runs every 0.1 s but steps by Time.deltaTime, so each step is one frame's worth, not
-            // 0.1 s's worth.
+            // Runs every 0.1 s and steps by 0.1 s's worth.
             yield return new WaitForSeconds(0.1f);
         }
     }

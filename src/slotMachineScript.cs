@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Slot machine: each coin spins the reels once; three matching symbols pay out.
+/// Slot machine: each coin spins the reels once, for a fixed time.
 /// </summary>
 public class slotMachineScript : MonoBehaviour
 {
@@ -11,14 +11,10 @@ public class slotMachineScript : MonoBehaviour
 
     public AudioSource coinSound;
     [SerializeField] AudioSource spinSound;
-    [SerializeField] AudioSource winSound;
 
     [SerializeField] Transform[] reels;
-    // Symbols around each reel, evenly spaced.
-    [SerializeField] int symbolCount = 8;
     [SerializeField] float spinTime = 2f;
     [SerializeField] float spinSpeed = 720f;
-    [SerializeField] int payout = 10;
 
     void Update()
     {
@@ -47,30 +43,7 @@ public class slotMachineScript : MonoBehaviour
         isRunning = true;
         spinSound.Play();
         yield return new WaitForSeconds(spinTime);
-
-        // Each reel stops on its own random symbol; a win needs all of them the same.
-        int first = 0;
-        bool match = true;
-        for (int i = 0; i < reels.Length; i++)
-        {
-            int symbol = Random.Range(0, symbolCount);
-            reels[i].localRotation = Quaternion.Euler(symbol * 360f / symbolCount, 0f, 0f);
-            if (i == 0)
-            {
-                first = symbol;
-            }
-            else if (symbol != first)
-            {
-                match = false;
-            }
-        }
         spinSound.Stop();
         isRunning = false;
-
-        if (match)
-        {
-            winSound.Play();
-            playerHudScript.instance.AddMoney(payout);
-        }
     }
 }

@@ -62,11 +62,11 @@ public class trashSystemScript : MonoBehaviour
             }
 
             ratbertScript ratbert = other.transform.GetComponent<ratbertScript>();
-            // Only dead rats are taken; any dead rat is thrown away, but only the rat event is
-            // finished by it.
+            // Only dead rats are taken; any dead rat is thrown away, and one thrown out during the
+            // garbage overflow finishes that event.
             if (ratbert != null && ratbert.dead == true)
             {
-                if(restaurantEventSystem.instance.lastEvent == restaurantEventSystem.Events.blah)
+                if(restaurantEventSystem.instance.lastEvent == restaurantEventSystem.Events.garbage)
                 {
                     restaurantEventSystem.instance.CompleteEvent();
                 }

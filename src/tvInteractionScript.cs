@@ -13,12 +13,12 @@ public class tvInteractionScript : MonoBehaviour, IInteractive, ICrosshair
     float cooldown;
 
     /// <summary>
-    /// Cooldown only guards the very first 0.2 s after Start; it is never reset, so later toggles
-    /// are not limited.
+    /// A toggle is ignored within 0.2 s of Start or of the last toggle.
     /// </summary>
     public void Interact(){
         if(cooldown <= 0)
         {
+            cooldown = 0.2f;
             StartCoroutine(What());
         }
     }
