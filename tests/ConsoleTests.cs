@@ -16,16 +16,6 @@ public class ConsoleTests : GameTest
         return console;
     }
 
-    /// <summary>The backquote key opens the console, the command is typed and Return runs it.</summary>
-    static void Command(string command)
-    {
-        Host.Type("`");
-        Host.Tap(KeyCode.BackQuote);
-        Host.Type(command);
-        Host.Tap(KeyCode.Z);
-        Host.Tap(KeyCode.Return);
-    }
-
     [Fact]
     public void BackquoteOpensTheConsoleAndTheTypedCommandRuns()
     {
@@ -50,7 +40,7 @@ public class ConsoleTests : GameTest
     {
         FileBasedPrefs.SetInt("Currency", 40);
         LoadGameplay("City", () => Console());
-        Command(command);
+        ConsoleCommand(command);
         Host.Run(0.1f);
         Assert.Equal((scene, godmode, savedMoney), (ActiveScene, progressManager.instance.godmode, FileBasedPrefs.GetInt("Currency", 0)));
     }
@@ -115,7 +105,7 @@ public class ConsoleTests : GameTest
         });
         UseOn(GameObject.Find("Work Money"));
         var carried = newPlayerInteraction.instance.inventory[0];
-        Command("sdt_reload");
+        ConsoleCommand("sdt_reload");
         Host.Run(0.1f);
         Assert.Equal(new List<GameObject> { carried }, newPlayerInteraction.instance.inventory);
         Assert.Equal((false, "Camera"), (carried.activeSelf, carried.transform.parent.name));
@@ -135,7 +125,7 @@ public class ConsoleTests : GameTest
             foreach (string sound in new[] { "currentMusic", "preMusic" }) Scenes.Set(petey, sound, Scenes.Audio(sound, petey.transform));
             foreach (string part in new[] { "sleepTarp", "wakeTarp", "fakeBurger" }) Scenes.Set(petey, part, Scenes.Child(part, petey.transform));
         });
-        Command("sdt_killpetey");
+        ConsoleCommand("sdt_killpetey");
         Host.Frame();
         Assert.True(demonicPeteyAI.instance.dead);
         Assert.Equal(1, FileBasedPrefs.GetInt("defeatpetey", 0));

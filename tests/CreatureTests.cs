@@ -66,20 +66,12 @@ public class CreatureTests : CreatureTest
         new GameObject("Explosive Guy Spawn").transform.position = new Vector3(0, 0, 40);
     }
 
-    static void Command(string command)
-    {
-        Host.Tap(KeyCode.BackQuote);
-        Host.Type(command);
-        Host.Tap(KeyCode.Z);
-        Host.Tap(KeyCode.Return);
-    }
-
     [Fact]
     public void ScareCommandWhispersNearThePlayerAndEveryCrawlerComes()
     {
         LoadGameplay("BurgerFarm", Farm);
         UnityEngine.Random.seed = 7;
-        Command("sdt_scare");
+        ConsoleCommand("sdt_scare");
         var whisper = GameObject.Find("Whisper").GetComponent<AudioSource>();
         Assert.True(whisper.isPlaying);
         Assert.InRange(whisper.transform.position.y - PlayerBody.transform.position.y, 3f, 8.5f);
@@ -95,7 +87,7 @@ public class CreatureTests : CreatureTest
     public void NoCrawlerInFilmModeOrOutsideTheFarm(string scene, string first, bool whispers)
     {
         LoadGameplay(scene, Farm);
-        Command(first);
+        ConsoleCommand(first);
         for (int i = 0; i < 20; i++) scareManagerScript.instance.ScareSearch();
         Assert.Equal(whispers, GameObject.Find("Whisper").GetComponent<AudioSource>().isPlaying);
         Assert.All(Crawlers, c => Assert.Equal(0, Count(c + "(Clone)")));

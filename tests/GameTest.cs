@@ -66,6 +66,16 @@ public abstract class GameTest : IDisposable
         Host.Tap(KeyCode.Mouse0);
     }
 
+    /// <summary>The backquote key opens the debug console, the command is typed and Return runs it.</summary>
+    protected static void ConsoleCommand(string command)
+    {
+        Host.Type("`");
+        Host.Tap(KeyCode.BackQuote);
+        Host.Type(command);
+        Host.Tap(KeyCode.Z);
+        Host.Tap(KeyCode.Return);
+    }
+
     protected static void Click(string buttonName) => Host.Click(GameObject.Find(buttonName).GetComponent<UnityEngine.UI.Button>());
 
     protected static string ActiveScene => SceneManager.GetActiveScene().name;
