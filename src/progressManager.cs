@@ -197,9 +197,11 @@ public class progressManager : MonoBehaviour
              currentScene = SceneManager.GetActiveScene().name;
              LoadData();
          }
-         // The fade prefab is spawned at this manager's position, which is kept across scenes.
+         // The fade prefab is spawned at this manager's position, which is kept across scenes; the
+         // sound that the last scene's exit faded out comes back with it.
          if(SceneManager.GetActiveScene().buildIndex > 4) {
              Instantiate(Resources.Load<GameObject>("UI/Fade In From Black"), transform.position, Quaternion.identity);
+             AudioListener.volume = 1;
              StartInVehicle();
              DecideObjective();
          }

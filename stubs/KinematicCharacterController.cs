@@ -1,5 +1,5 @@
-// Stand-in for the Kinematic Character Controller library and its Examples: only the members the
-// game's scripts call. The motor does no physics; it moves its transform.
+// Stand-in for the Kinematic Character Controller library: only the members the game's scripts
+// call. The motor does no physics; it moves its transform.
 using UnityEngine;
 
 namespace KinematicCharacterController
@@ -18,24 +18,6 @@ namespace KinematicCharacterController
         {
             transform.position = position;
             transform.rotation = rotation;
-        }
-    }
-}
-
-namespace KinematicCharacterController.Examples
-{
-    /// <summary>
-    /// The player's character controller; keeps the caffeine state set on it.
-    /// </summary>
-    public class ExampleCharacterController : MonoBehaviour
-    {
-        public static ExampleCharacterController instance;
-        public bool isCaffeinated;
-        public float caffeineTimer;
-
-        private void Awake()
-        {
-            instance = this;
         }
     }
 }

@@ -38,7 +38,7 @@ public class PlayerTests : PlayerTest
         FileBasedPrefs.SetInt("coffeesdrank", 9);
         FileBasedPrefs.SetInt("Energy", 2);
         coffeeScript cup = null;
-        LoadGameplay("City", () => (cup = At<coffeeScript>("Coffee", item: true)).caffeineTime = 30);
+        LoadGameplay("City", () => (cup = At<coffeeScript>("Coffee", item: true)).caffeineTime = 3);
 
         UseOn(cup.gameObject);
         Assert.Same(cup.gameObject, Hands.currentItem);
@@ -55,6 +55,10 @@ public class PlayerTests : PlayerTest
         Assert.Equal(10, FileBasedPrefs.GetInt("coffeesdrank", 0));
         SteamUserStats.GetAchievement("ACH_Coffee", out bool achieved);
         Assert.True(achieved);
+
+        Host.Run(3.5f);
+        Assert.False(ExampleCharacterController.instance.isCaffeinated);
+        Assert.False(OnHud("caffeineIcon").activeSelf);
     }
 
     [Fact]

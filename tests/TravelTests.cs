@@ -150,6 +150,8 @@ public class TravelTests : PlayerTest
         Assert.False(Hands.enabled);
         Assert.True(Host.RunUntil(() => ActiveScene == "Apartment", 6f));
         Assert.Equal("OoB_2", FileBasedPrefs.GetString("lastScene", ""));
+        Host.Run(3f);
+        Assert.Equal(1f, AudioListener.volume);
         Assert.Empty(Host.Errors);
     }
 
@@ -360,6 +362,9 @@ public class TravelTests : PlayerTest
         LoadGameplay("City");
         Assert.True(newVehicleScript.instance.playerInside);
         Near(new Vector3(0, 0.3f, -0.5f), PlayerBody.transform.position);
+        Assert.Equal(1, Count("T100 Player Truck(Clone)"));
+        Host.Tap(KeyCode.Mouse0);
+        Assert.Equal(0, PM.inVehicle);
     }
 
     [Fact]
