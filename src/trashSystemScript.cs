@@ -68,6 +68,7 @@ public class trashSystemScript : MonoBehaviour
             {
                 if(restaurantEventSystem.instance.lastEvent == restaurantEventSystem.Events.garbage)
                 {
+                    isActive = false;
                     restaurantEventSystem.instance.CompleteEvent();
                 }
                 trashThrowSound.clip = trashClips[Random.Range(0, trashClips.Length)];

@@ -15,7 +15,7 @@ public class RestaurantTests : GameTest
     runicControlPanelSystem panel;
     deliveryEventScript delivery;
     jukeboxSystem jukebox;
-    GameObject blocker, openSign, toilet, switchbox, dumpster, zone, evilVolume, trashMark, deliveryMark, offline, signLight;
+    GameObject blocker, openSign, toilet, switchbox, dumpster, zone, evilVolume, trashMark, deliveryMark, offline, signLight, trashSpawn;
 
     /// <summary>Around the player's camera, within reach: the props the player uses.</summary>
     static Vector3 At(int deg, float y = 1.6f) => new Vector3(2 * (float)Math.Sin(deg * Math.PI / 180), y, 2 * (float)Math.Cos(deg * Math.PI / 180));
@@ -109,7 +109,8 @@ public class RestaurantTests : GameTest
             Set(events, "toiletEvent", clog);
             dumpster = Prop("Dumpster", new Vector3(0, 0, -20));
             var trash = dumpster.AddComponent<trashSystemScript>();
-            Set(trash, "trashSpawnLocation", Child("Trash Spawn", dumpster.transform));
+            (trashSpawn = Child("Trash Spawn", null)).transform.position = At(180);
+            Set(trash, "trashSpawnLocation", trashSpawn);
             Set(trash, "trashThrowSound", Au(dumpster));
             Set(trash, "trashClips", new[] { Clip(1) });
             Set(events, "trashEvent", trash);
@@ -248,8 +249,14 @@ public class RestaurantTests : GameTest
                 for (int i = 0; i < 6 && events.isActive; i++) UseOn(toilet);
                 break;
             case 2:
-                foreach (var bag in UnityEngine.Object.FindObjectsOfType<trashbagScript>())
-                    Host.Send(dumpster, "OnTriggerEnter", Col(bag.gameObject));
+                for (int bags = UnityEngine.Object.FindObjectsOfType<trashbagScript>().Length; bags > 0; bags--)
+                {
+                    UseOn(trashSpawn);
+                    GameObject bag = newPlayerInteraction.instance.currentItem;
+                    Host.Tap(KeyCode.Mouse1);
+                    Host.Send(dumpster, "OnTriggerEnter", Col(bag));
+                    Host.Frame();
+                }
                 break;
             case 3:
                 Assert.False(signLight.activeSelf);
@@ -274,7 +281,7 @@ public class RestaurantTests : GameTest
     }
 
     [Fact]
-    public void ADeadRatThrownOutDuringTheGarbageOverflowCompletesIt()
+    public void ADeadRatThrownOutDuringTheGarbageOverflowEndsItForGood()
     {
         GameObject rat = null;
         Restaurant(2, more: () =>
@@ -301,6 +308,14 @@ public class RestaurantTests : GameTest
         Host.Frame();
         Assert.True(rat == null);
         Assert.False(events.isActive);
+
+        // The overflow's bags still come; thrown out during a toilet backup, they leave it open.
+        Host.Run(2.5f);
+        events.AddEvent(1);
+        foreach (var bag in UnityEngine.Object.FindObjectsOfType<trashbagScript>())
+            Host.Send(dumpster, "OnTriggerEnter", Col(bag.gameObject));
+        Host.Frame();
+        Assert.True(events.isActive);
         Assert.Empty(Host.Errors);
     }
 
