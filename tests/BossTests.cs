@@ -58,6 +58,17 @@ public class BossTests : CreatureTest
         Assert.Equal((0, 0), (Minions, Petey.customers.Count));
     }
 
+    [Fact]
+    public void PeteysThrowSendsABurgerFlyingAtThePlayer()
+    {
+        LoadGameplay("City", () => Boss(false));
+        Host.Send(Petey.gameObject, "SpawnThrownBurger");
+        var burger = GameObject.Find("Throwable Burger(Clone)");
+        Vector3 toPlayer = GameObject.Find("Camera").transform.position - burger.transform.position;
+        Assert.True(Vector3.Dot(burger.GetComponent<Rigidbody>().velocity.normalized, toPlayer.normalized) > 0.99f);
+        Assert.Empty(Host.Errors);
+    }
+
     [Theory]
     [InlineData(0, 0, false)]
     [InlineData(1, 0, true)]

@@ -106,18 +106,34 @@ public class SavingTests : GameTest
         Assert.True(lamp.activeSelf);
     }
 
-    [Theory]
-    [InlineData("collectible_jukebox", "Jukebox Spawn Pos", "Restaurant Jukebox(Clone)")]
-    [InlineData("apartment_flatscreen", "Flatscreen Spawn Pos", "Flatscreen TV(Clone)")]
-    public void BoughtCollectiblesAreSpawnedInTheApartment(string key, string marker, string spawned)
+    [Fact]
+    public void TheBoughtFlatscreenReplacesTheTvSystemAndIsTurnedOffAndOn()
     {
-        FileBasedPrefs.SetInt(key, 1);
+        FileBasedPrefs.SetInt("apartment_flatscreen", 1);
         LoadGameplay("Apartment", () =>
         {
-            new GameObject("Jukebox Spawn Pos").transform.position = new Vector3(3, 0, 3);
-            new GameObject("Flatscreen Spawn Pos").transform.position = new Vector3(-3, 1, 0);
+            new GameObject("TV SYSTEM");
+            new GameObject("Flatscreen Spawn Pos").transform.position = new Vector3(0, 1.6f, 2);
         });
-        Assert.Equal(GameObject.Find(marker).transform.position, GameObject.Find(spawned).transform.position);
+        var tv = GameObject.Find("Flatscreen TV(Clone)");
+        Assert.Equal(new Vector3(0, 1.6f, 2), tv.transform.position);
+        Assert.Null(GameObject.Find("TV SYSTEM"));
+        UseOn(tv);
+        Assert.False(tv.GetComponent<UnityEngine.Video.VideoPlayer>().enabled);
+        UseOn(tv);
+        Assert.True(tv.GetComponent<UnityEngine.Video.VideoPlayer>().enabled);
+    }
+
+    [Fact]
+    public void TheBoughtJukeboxPlaysTheCollectedCds()
+    {
+        FileBasedPrefs.SetInt("collectible_jukebox", 1);
+        FileBasedPrefs.SetInt("mutualDecline", 1);
+        LoadGameplay("Apartment", () => new GameObject("Jukebox Spawn Pos").transform.position = new Vector3(3, 0, 3));
+        var jukebox = GameObject.Find("Restaurant Jukebox(Clone)");
+        Assert.Equal(new Vector3(3, 0, 3), jukebox.transform.position);
+        Assert.True(jukebox.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(new[] { "landingGear", "mutualDecline" }, jukebox.GetComponent<jukeboxSystem>().songs.Select(s => s.name));
     }
 
     [Fact]
