@@ -81,6 +81,21 @@ public class CreatureTests : CreatureTest
         Assert.Equal(new Vector3(0, 0, 40), GameObject.Find("Scary Vent Customer(Clone)").transform.position);
     }
 
+    [Fact]
+    public void ASceneScareBesideThePlayerIsStartedOnceWhileCrawlersStillCome()
+    {
+        scareObjectScript scare = null;
+        LoadGameplay("BurgerFarm", () => { Farm(); scare = Make<scareObjectScript>("Scare", new Vector3(0, 0, 3), "hidden"); });
+        UnityEngine.Random.seed = 1;
+        for (int i = 0; i < 20 && !scare.hasHappened; i++) scareManagerScript.instance.ScareSearch();
+        Assert.True(scare.hasHappened && Playing(scare, "sound") && GameObject.Find("hidden") != null);
+        Assert.True(Crawlers.Sum(c => Count(c + "(Clone)")) > 0);
+
+        Host.Run(1.5f);
+        for (int i = 0; i < 20; i++) scareManagerScript.instance.ScareSearch();
+        Assert.False(Playing(scare, "sound"));
+    }
+
     [Theory]
     [InlineData("BurgerFarm", "sdt_noscare", false)]
     [InlineData("City", "sdt_scare", true)]
