@@ -73,13 +73,15 @@ public class MainMenuScript : MonoBehaviour
         }
 
         // This flag is kept in PlayerPrefs, not FileBasedPrefs, so wiping FileBasedPrefs does not
-        // re-trigger this one-time wipe of both stores. The defaults were just set, so the wipe
-        // keeps "firstrebind".
+        // re-trigger this one-time wipe of both stores. The defaults were just set and the
+        // permission screen has just been answered, so the wipe keeps "firstrebind" and "Permission".
         if (PlayerPrefs.GetInt("FirstPlay", 0) == 0)
         {
+            int permission = FileBasedPrefs.GetInt("Permission", 0);
             PlayerPrefs.DeleteAll();
             FileBasedPrefs.DeleteAll();
             FileBasedPrefs.SetInt("firstrebind", 1);
+            FileBasedPrefs.SetInt("Permission", permission);
             PlayerPrefs.SetInt("FirstPlay", 1);
         }
         // AudioListener.pause, Time.timeScale and AudioListener.volume are global and survive

@@ -18,7 +18,7 @@ public class MenusTests : GameTest
     [InlineData("No Button", 0)]
     public void PermissionStoresTheAnswerThenOpensTheMainMenu(string button, int stored)
     {
-        PlayerPrefs.SetInt("FirstPlay", 1);
+        // A first launch: the main menu's first-play wipe keeps the answer.
         LoadScene("Permission");
         Click(button);
         Host.Run(4.5f);
