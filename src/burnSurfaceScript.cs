@@ -13,11 +13,11 @@ public class burnSurfaceScript : MonoBehaviour
     {
         //find out original values
         burnMem = burnRate;
-        // A burnRate of 0 falls back to 1.25 s for the first tick, but the reset value stays 0, so
-        // later ticks fire every frame of contact.
+        // A burnRate of 0 falls back to 1.25 s, for the first tick and the resets after it.
         if (burnMem == 0)
         {
             burnRate = 1.25f;
+            burnMem = burnRate;
         }
     }
     void Update()

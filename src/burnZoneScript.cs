@@ -15,10 +15,11 @@ public class burnZoneScript : MonoBehaviour
     {
         //find out original values
         burnMem = burnRate;
-        // A burnRate of 0 uses 1.25 s for the first tick only; burnMem stays 0 for resets.
+        // A burnRate of 0 uses 1.25 s, for the first tick and the resets after it.
         if(burnMem == 0)
         {
             burnRate = 1.25f;
+            burnMem = burnRate;
         }
     }
     private void OnTriggerStay(Collider other)

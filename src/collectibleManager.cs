@@ -21,7 +21,8 @@ public class collectibleManager : MonoBehaviour
 
     void Awake()
     {
-        // Later copies destroy themselves, so only the first manager survives scene loads.
+        // Later copies destroy themselves, so only the first manager survives scene loads; they are
+        // disabled first, so they never subscribe to the scene's sceneLoaded.
         if(instance == null)
         {
             instance = this;
@@ -29,6 +30,7 @@ public class collectibleManager : MonoBehaviour
         }
         else
         {
+            enabled = false;
             Destroy(gameObject);
         }
     }
@@ -103,9 +105,7 @@ public class collectibleManager : MonoBehaviour
         if(SceneManager.GetActiveScene().name == "Apartment")
         {
             if(jukebox == 1) { Instantiate(Resources.Load<GameObject>("Collectibles/Restaurant Jukebox"), GameObject.Find("Jukebox Spawn Pos").transform.position, Quaternion.identity); }
-            // The camera flag spawns the same jukebox prefab at the same marker as the jukebox
-            // flag.
-            if (camera == 1) { Instantiate(Resources.Load<GameObject>("Collectibles/Restaurant Jukebox"), GameObject.Find("Jukebox Spawn Pos").transform.position, Quaternion.identity); }
+            if (camera == 1) { Instantiate(Resources.Load<GameObject>("Collectibles/Camera"), GameObject.Find("Camera Spawn Pos").transform.position, Quaternion.identity); }
             if (flatScreen == 1) { Instantiate(Resources.Load<GameObject>("Objects/Flatscreen TV"), GameObject.Find("Flatscreen Spawn Pos").transform.position, GameObject.Find("Flatscreen Spawn Pos").transform.rotation); }
         }
     }

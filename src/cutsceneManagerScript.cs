@@ -66,7 +66,8 @@ public class cutsceneManagerScript : MonoBehaviour
         yield return new WaitForSeconds(animTime);
         Object.Instantiate(Resources.Load<GameObject>("UI/Fade Out Canvas"), base.transform);
         yield return new WaitForSeconds(1f);
-        Object.Instantiate(Resources.Load<GameObject>("UI/Fade In From Black"), base.transform);
+        // Not parented to this object, which is destroyed below, so the fade-in plays out.
+        Object.Instantiate(Resources.Load<GameObject>("UI/Fade In From Black"));
         UtilityScript.ResumePlayer();
         playerFunctionHelper.instance.canPause = true;
         pauseControllerScript.instance.canPause = true;

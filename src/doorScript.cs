@@ -274,20 +274,21 @@ public class doorScript : MonoBehaviour, IInteractive, ICrosshair
 
 	/// <summary>
 	/// Locked doors keep their collider through the one-second cooldown; unlocked ones lose it for
-	/// that second.
+	/// that second, and get it back even if the deadbolt is locked meanwhile.
 	/// </summary>
 	IEnumerator DoorTimer()
 	{
 		canUseDoor = false;
+		bool wasUnlocked = isLocked == false;
 
-		if (isLocked == false)
+		if (wasUnlocked)
 		{
 			box.enabled = false;
 		}
 
 		yield return new WaitForSeconds(1f);
 
-		if (isLocked == false)
+		if (wasUnlocked)
 		{
 			box.enabled = true;
 		}

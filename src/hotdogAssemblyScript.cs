@@ -534,6 +534,8 @@ public class hotdogAssemblyScript : MonoBehaviour
 
             //Finish by resetting all other variables
             readyForDog = false;
+            isLerp = false;
+            lerpTimer = 0.45f;
             // Clearing the references lets the next bun be accepted; the children stay under
             // newDog, so the finished item owns them from here on.
             currentBun = null;

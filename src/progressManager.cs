@@ -143,7 +143,8 @@ public class progressManager : MonoBehaviour
      /// <summary>
      /// Singleton: the first instance survives scene loads and any later copy, such as the one
      /// placed in a reloaded scene, destroys itself so the fields and the sceneLoaded handler exist
-     /// only once.
+     /// only once. Destroy waits for the end of the frame, so the copy is disabled first and never
+     /// subscribes to the scene's sceneLoaded.
      /// </summary>
      void Awake() {
          if(instance == null) {
@@ -151,6 +152,7 @@ public class progressManager : MonoBehaviour
              DontDestroyOnLoad(this.gameObject);
          }
          else {
+             enabled = false;
              Destroy(this.gameObject);
          }
      }

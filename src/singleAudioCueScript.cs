@@ -15,7 +15,7 @@ public class singleAudioCueScript : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.transform.parent.tag == "Player")
+		if (other.transform.parent != null && other.transform.parent.tag == "Player")
 		{
 			// With occursOnce the cue plays once for this component's lifetime; otherwise it
 			// replays on entry only after it has finished.

@@ -8,6 +8,7 @@ public class trashSystemScript : MonoBehaviour
 	public bool isActive;
     public int totalTrashbags;
     public int trashIndex;
+    bool isSpawning;
 
     // Misc
     [SerializeField] GameObject trashSpawnLocation;
@@ -33,12 +34,14 @@ public class trashSystemScript : MonoBehaviour
     IEnumerator SlowerSpawn()
     {
         // Each bag waits 0.5 s, so bags spawn one at a time.
+        isSpawning = true;
         for(int i = 0; i < Random.Range(2, 5); i++)
         {
             yield return new WaitForSeconds(0.5f);
             totalTrashbags++;
             Instantiate(Resources.Load<GameObject>("Trashbag"), trashSpawnLocation.transform.position, Random.rotation);
         }
+        isSpawning = false;
     }
 
     void OnTriggerEnter(Collider other){
@@ -52,9 +55,9 @@ public class trashSystemScript : MonoBehaviour
                 trashThrowSound.clip = trashClips[Random.Range(0, trashClips.Length)];
                 trashThrowSound.Play();
                 Destroy(other.transform.gameObject);
-                // The event can finish while more bags are still due to spawn, because
-                // totalTrashbags is still growing.
-                if(trashIndex >= totalTrashbags)
+                // totalTrashbags still grows while bags spawn, so the event finishes only with the
+                // last bag once spawning is over.
+                if(trashIndex >= totalTrashbags && !isSpawning)
                 {
                     isActive = false;
                     restaurantEventSystem.instance.CompleteEvent();

@@ -55,6 +55,7 @@ public class weirdCustomerAI : MonoBehaviour
                     {
                         playerHudScript.instance.HorrorCue();
                         stinger = true;
+                        timer = 0;
                         agent.SetDestination(GameObject.Find("Despawn Customer").transform.position);
                     }
                 }
@@ -64,7 +65,8 @@ public class weirdCustomerAI : MonoBehaviour
 
     void Logic()
     {
-        // After the timer reaches zero, the despawn destination is set again every frame.
+        // After the timer reaches zero (or is cleared when the creature is spotted or touched), the
+        // despawn destination is set again every frame.
         timer -= Time.deltaTime;
         if (timer > 0.0f)
         {
@@ -116,6 +118,7 @@ public class weirdCustomerAI : MonoBehaviour
         {
             jumpScare.Play();
             // The creature is not destroyed here, so touching it again replays the scare.
+            timer = 0;
             agent.SetDestination(GameObject.Find("Despawn Customer").transform.position);
         }
     }

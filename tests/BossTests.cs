@@ -266,6 +266,13 @@ public class BossTests : CreatureTest
         Assert.Null(GameObject.Find("Egg"));
         Assert.True(GameObject.Find("explosion").activeSelf);
         Assert.Equal(new Vector3(3, 0, 3), Charlie.GetComponent<NavMeshAgent>().destination);
+
+        // Left at burnRate 0, a zone and a surface burn every 1.25 s, not every frame after the first.
+        var embers = Make<burnZoneScript>("Embers", Vector3.zero);
+        var grate = Make<burnSurfaceScript>("Grate", Vector3.zero);
+        Host.Frame();
+        for (int i = 0; i < 40; i++) { Enter(embers, Body, "OnTriggerStay"); Host.Send(grate.gameObject, "OnCollisionStay", new Collision(Body)); Host.Frame(); }
+        Assert.Equal(2, PM.health);
     }
 
     [Fact]

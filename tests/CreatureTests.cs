@@ -183,6 +183,9 @@ public class CreatureTests : CreatureTest
 
         Enter(weird.transform, Body);
         Assert.Equal((new Vector3(50, 0, 0), true, 7), (agent.destination, Playing(weird.transform, "Jump Scare"), PM.health));
+        agent.speed = 200;
+        Host.Run(0.5f);
+        Assert.Equal(new Vector3(50, 0, 0), agent.destination);
         var late = Spawn("AI/Weird Customer", Vector3.zero);
         Host.Frame();
         late.GetComponent<weirdCustomerAI>().timer = 0.01f;

@@ -125,11 +125,19 @@ public class SavingTests : GameTest
     }
 
     [Fact]
-    public void TheBoughtJukeboxPlaysTheCollectedCds()
+    public void TheBoughtJukeboxPlaysTheCollectedCdsAndTheCameraHasItsOwnPlace()
     {
         FileBasedPrefs.SetInt("collectible_jukebox", 1);
+        FileBasedPrefs.SetInt("collectible_camera", 1);
         FileBasedPrefs.SetInt("mutualDecline", 1);
-        LoadGameplay("Apartment", () => new GameObject("Jukebox Spawn Pos").transform.position = new Vector3(3, 0, 3));
+        LoadGameplay("Apartment", () =>
+        {
+            new GameObject("Jukebox Spawn Pos").transform.position = new Vector3(3, 0, 3);
+            new GameObject("Camera Spawn Pos").transform.position = new Vector3(-3, 0, 3);
+            Object.Instantiate(Resources.Load<GameObject>("Progress Manager"));
+        });
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<jukeboxSystem>());
+        Assert.Equal(new Vector3(-3, 0, 3), GameObject.Find("Camera(Clone)").transform.position);
         var jukebox = GameObject.Find("Restaurant Jukebox(Clone)");
         Assert.Equal(new Vector3(3, 0, 3), jukebox.transform.position);
         Assert.True(jukebox.GetComponent<AudioSource>().isPlaying);

@@ -54,9 +54,10 @@ public class TravelTests : PlayerTest
 
         Host.Run(1f);
         UseOn(door.gameObject);
-        Host.Run(1f);
         UseOn(bolt);
         Assert.True(door.isLocked && bolt.GetComponent<Animator>().GetBool("Lock"));
+        // Locked within the closing's cooldown, the door gets its collider back all the same.
+        Host.Run(1f);
         UseOn(door.gameObject);
         Assert.False(door.isOpen);
         Assert.Equal("Verschlossene Türen", Shown("popupTitle"));
@@ -358,8 +359,9 @@ public class TravelTests : PlayerTest
         Near(new Vector3(-2, 0, 3), PlayerBody.transform.position);
         Assert.Equal(0, PM.inVehicle);
 
+        // The reloaded scene holds its own copy of the managers' prefab, which steps aside.
         FileBasedPrefs.SetInt("inVehicle", 1);
-        LoadGameplay("City");
+        LoadGameplay("City", () => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Progress Manager")));
         Assert.True(newVehicleScript.instance.playerInside);
         Near(new Vector3(0, 0.3f, -0.5f), PlayerBody.transform.position);
         Assert.Equal(1, Count("T100 Player Truck(Clone)"));
