@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Section D, jobs 29 and 30: the Petey boss and the Charlie boss level (OoB_3).</summary>
+/// <summary>The Petey boss and the Charlie boss level (OoB_3).</summary>
 public class BossTests : CreatureTest
 {
     static demonicPeteyAI Petey => demonicPeteyAI.instance;

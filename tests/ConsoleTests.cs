@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Section A, job 10: the debug console and cheat menu; job 7's carried inventory through its reload.</summary>
+/// <summary>The debug console and cheat menu; the carried inventory through the console's reload.</summary>
 public class ConsoleTests : GameTest
 {
     /// <summary>The developer console of a gameplay scene: its input line and background.</summary>

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Section D's scene building: creatures and the objects the editor wires to them.</summary>
+/// <summary>Scene building for creatures and the objects the editor wires to them.</summary>
 public abstract class CreatureTest : GameTest
 {
     protected static progressManager PM => progressManager.instance;
@@ -48,7 +48,7 @@ public abstract class CreatureTest : GameTest
     protected static GameObject Spawn(string prefab, Vector3 at) => Object.Instantiate(Resources.Load<GameObject>(prefab), at, Quaternion.identity);
 }
 
-/// <summary>Section D, jobs 26 to 28: scares, creatures, explosives.</summary>
+/// <summary>Scares, creatures, explosives.</summary>
 public class CreatureTests : CreatureTest
 {
     static readonly string[] Crawlers = { "Weird Customer", "Old Warehouse AI", "Burnt Ghost AI", "Scary Vent Customer" };

@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Section A, job 9: subtitles, V.I.C.'s hints, dialogue hints and one-time popups.</summary>
+/// <summary>Subtitles, V.I.C.'s hints, dialogue hints and one-time popups.</summary>
 public class MenusHintsTests : GameTest
 {
     /// <summary>V.I.C.'s hint manager with its 16 lines and Spanish subtitle cards "línea 0" to "línea 15".</summary>

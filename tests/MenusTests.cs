@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Video;
 using Xunit;
 
-/// <summary>Section A, jobs 1-6: permission, intro, main menu, pause and options, key bindings, languages.</summary>
+/// <summary>Permission, intro, main menu, pause and options, key bindings, languages.</summary>
 public class MenusTests : GameTest
 {
     static void Menu(float seconds = 3f)

@@ -101,7 +101,7 @@ public class PlayerTests : PlayerTest
         Assert.False(tool.isBeingUsed);
     }
 
-    // currencyScript's isUsable is the usable flag that the coin slot reads (GAPS joins).
+    // currencyScript's isUsable is the usable flag that the coin slot reads.
     [Fact]
     public void CoinSlotTakesHeldMoneyAndRefusesThrownMoney()
     {

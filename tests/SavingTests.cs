@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Section A, jobs 7-8: saving and loading progress, collectibles and seasons.</summary>
+/// <summary>Saving and loading progress, collectibles and seasons.</summary>
 public class SavingTests : GameTest
 {
     /// <summary>The player quits (the engine sends OnApplicationQuit) and starts the game again.</summary>
