@@ -30,7 +30,7 @@ public class cashRegisterMoneyScript : MonoBehaviour
             // clips must hold at least one entry, or the index is out of range.
             source.clip = clips[UnityEngine.Random.Range(0, clips.Length)];
             source.Play();
-            UnityEngine.Object.Destroy(c.transform.gameObject);
+            Destroy(c.transform.gameObject);
         }
     }
 }

@@ -30,7 +30,7 @@ public class crashScript : MonoBehaviour
 
     public void WhiteLight()
     {
-        whiteLight.SetActive(value: true);
+        whiteLight.SetActive(true);
         StartCoroutine(ChangeScenes());
     }
 

@@ -30,7 +30,7 @@ public class cutsceneManagerScript : MonoBehaviour
         {
             // Removed immediately, so no other startup code on this object acts on a cutscene that
             // has already been seen.
-            Object.DestroyImmediate(base.gameObject);
+            DestroyImmediate(gameObject);
             return;
         }
         StartCoroutine(pauseplayer());
@@ -64,15 +64,15 @@ public class cutsceneManagerScript : MonoBehaviour
     private IEnumerator TakeOverState()
     {
         yield return new WaitForSeconds(animTime);
-        Object.Instantiate(Resources.Load<GameObject>("UI/Fade Out Canvas"), base.transform);
+        Instantiate(Resources.Load<GameObject>("UI/Fade Out Canvas"), transform);
         yield return new WaitForSeconds(1f);
         // Not parented to this object, which is destroyed below, so the fade-in plays out.
-        Object.Instantiate(Resources.Load<GameObject>("UI/Fade In From Black"));
+        Instantiate(Resources.Load<GameObject>("UI/Fade In From Black"));
         UtilityScript.ResumePlayer();
         playerFunctionHelper.instance.canPause = true;
         pauseControllerScript.instance.canPause = true;
         hud.enabled = true;
         mainListener.enabled = true;
-        Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

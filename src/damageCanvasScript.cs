@@ -14,6 +14,6 @@ public class damageCanvasScript : MonoBehaviour
     private IEnumerator SelfDestruct()
     {
         yield return new WaitForSeconds(1.5f);
-        Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

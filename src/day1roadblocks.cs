@@ -7,7 +7,7 @@ public class day1roadblocks : MonoBehaviour
         // The roadblocks exist only before day 1. Day 1 and later remove them.
         if (progressManager.instance.currentDay >= 1)
         {
-            Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

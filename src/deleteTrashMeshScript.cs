@@ -7,7 +7,7 @@ public class deleteTrashMeshScript : MonoBehaviour
         // The trash mesh is removed once the Sewers flag has been saved as 1.
         if (FileBasedPrefs.GetInt("Sewers", 0) == 1)
         {
-            Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -190,7 +190,7 @@ public class demonicPeteyAI : MonoBehaviour
             yield return new WaitForSeconds(0.3f);
             if (Random.Range(0, 2) == 1)
             {
-                GameObject evilPatty = Object.Instantiate(Resources.Load<GameObject>("Food/Evil Ham"), thrownBurgerPosition.transform.position, Quaternion.identity);
+                GameObject evilPatty = Instantiate(Resources.Load<GameObject>("Food/Evil Ham"), thrownBurgerPosition.transform.position, Quaternion.identity);
                 Rigidbody rb = evilPatty.GetComponent<Rigidbody>();
                 // Aims at the player with a slight downward bias, using a normalized direction so
                 // the force is always 1500.
@@ -323,7 +323,7 @@ public class demonicPeteyAI : MonoBehaviour
             // the cap.
             if (customers.Count < difficultyMultiplier)
             {
-                GameObject playCust = Object.Instantiate(Resources.Load<GameObject>("AI/Old Warehouse AI"), minionSpawnLocs[Random.Range(0, minionSpawnLocs.Length)].transform.position, Quaternion.identity);
+                GameObject playCust = Instantiate(Resources.Load<GameObject>("AI/Old Warehouse AI"), minionSpawnLocs[Random.Range(0, minionSpawnLocs.Length)].transform.position, Quaternion.identity);
                 totalMinions++;
                 customers.Add(playCust);
             }
@@ -339,7 +339,7 @@ public class demonicPeteyAI : MonoBehaviour
 
     public void SpawnThrownBurger()
     {
-        GameObject thrownBurger = Object.Instantiate(Resources.Load<GameObject>("Throwable Burger"), thrownBurgerPosition.transform.position, Quaternion.identity);
+        GameObject thrownBurger = Instantiate(Resources.Load<GameObject>("Throwable Burger"), thrownBurgerPosition.transform.position, Quaternion.identity);
         Rigidbody rb = thrownBurger.GetComponent<Rigidbody>();
         rb.AddForce((player.transform.position - thrownBurger.transform.position + -Vector3.up * 0.3f).normalized * 2000f);
         rb.AddTorque(Random.insideUnitSphere * Random.Range(15, 25));

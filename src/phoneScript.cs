@@ -50,7 +50,7 @@ public class phoneScript : MonoBehaviour, IInteractive, ICrosshair
             sub.subdelay();
             // Blink is set only when ringing starts in Start, so this stop is reached only with a
             // running coroutine.
-            base.StopCoroutine(blink);
+            StopCoroutine(blink);
             blinkLight.enabled = false;
             this.isRinging = false;
             this.phoneRing.Stop();
@@ -112,7 +112,7 @@ public class phoneScript : MonoBehaviour, IInteractive, ICrosshair
             }
             // Destroying the phone makes answering one-shot and leaves only the unparented equip
             // sound.
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -133,7 +133,7 @@ public class phoneScript : MonoBehaviour, IInteractive, ICrosshair
         {
             // The immediate destroy removes the phone within this Start call, before it can be
             // interacted with.
-            UnityEngine.Object.DestroyImmediate(base.gameObject);
+            DestroyImmediate(gameObject);
         }
 
     }

@@ -148,7 +148,7 @@ public class playerBedScript : MonoBehaviour, IInteractive, ICrosshair
         // Clearing hasWorked means the reloaded scene starts with the go-to-work objective and a
         // bed that refuses sleep.
         progressManager.instance.hasWorked = 0;
-        UnityEngine.Object.Instantiate<GameObject>(Resources.Load<GameObject>("UI/Loading Screen"));
+        Instantiate(Resources.Load<GameObject>("UI/Loading Screen"));
         UtilityScript.FadeScene();
         UtilityScript.PausePlayer();
         GameManagement.UtilityScript.StartLoading();
