@@ -180,16 +180,16 @@ public class MainMenuScript : MonoBehaviour
 
         // The menu objects were just activated. Waiting until end of frame lets the localisation
         // elements refresh after activation, and FindObjectsOfType only finds active objects.
-        StartCoroutine(Delay2());
+        StartCoroutine(RefreshTextElements());
     }
 
-    IEnumerator Delay2()
+    IEnumerator RefreshTextElements()
     {
         yield return new WaitForEndOfFrame();
-        loc_textElement[] goArray2 = FindObjectsOfType(typeof(loc_textElement)) as loc_textElement[];
-        foreach (var go2 in goArray2)
+        loc_textElement[] textElements = FindObjectsOfType(typeof(loc_textElement)) as loc_textElement[];
+        foreach (var element in textElements)
         {
-            go2.ForceRefresh();
+            element.ForceRefresh();
         }
     }
 

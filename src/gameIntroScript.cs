@@ -10,7 +10,7 @@ public class gameIntroScript : MonoBehaviour
 
 	void Start()
 	{
-		StartCoroutine(G());
+		StartCoroutine(FullStart());
 	}
 
 	void Update()
@@ -26,7 +26,7 @@ public class gameIntroScript : MonoBehaviour
 		}
 	}
 
-	IEnumerator G()
+	IEnumerator FullStart()
 	{
 		// The full intro lasts 81 seconds, then the loading screen is shown for 5 seconds before
 		// loading Apartment.

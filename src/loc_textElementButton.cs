@@ -6,13 +6,13 @@ using Michsky.UI.ModernUIPack;
 
 /// <summary>
 /// The attribute requires a TextMeshProUGUI, but the code only uses the ButtonManager on the same
-/// object; without one, buttonText is null and the coroutine throws.
+/// object; without one, buttonManager is null and the coroutine throws.
 /// </summary>
 [RequireComponent(typeof(TextMeshProUGUI))]
 public class loc_textElementButton : MonoBehaviour
 {
     TextMeshProUGUI t;
-    ButtonManager buttonText;
+    ButtonManager buttonManager;
 
     [Header("String Information")]
     [SerializeField]
@@ -51,7 +51,7 @@ public class loc_textElementButton : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        buttonText = GetComponent<ButtonManager>();
+        buttonManager = GetComponent<ButtonManager>();
         // StartCoroutine from Awake only runs while the object is active; on an inactive object
         // the call fails and OnEnable handles it later.
         Delay();
@@ -59,13 +59,13 @@ public class loc_textElementButton : MonoBehaviour
 
     private void Start()
     {
-        buttonText = GetComponent<ButtonManager>();
+        buttonManager = GetComponent<ButtonManager>();
         Delay();
     }
 
     private void OnEnable()
     {
-        buttonText = GetComponent<ButtonManager>();
+        buttonManager = GetComponent<ButtonManager>();
         Delay();
     }
 
@@ -74,7 +74,7 @@ public class loc_textElementButton : MonoBehaviour
     /// </summary>
     public void StartTextCheck()
     {
-        buttonText = GetComponent<ButtonManager>();
+        buttonManager = GetComponent<ButtonManager>();
         Delay();
     }
 
@@ -94,19 +94,19 @@ public class loc_textElementButton : MonoBehaviour
         {
             // Only the ButtonManager.buttonText field is set; whether the visible caption updates
             // depends on how ButtonManager uses that field.
-            case "English": buttonText.buttonText = english; break;
-            case "Spanish": buttonText.buttonText = spanish; break;
-            case "Portuguese": buttonText.buttonText = portuguese; break;
-            case "Russian": buttonText.buttonText = russian; break;
-            case "French": buttonText.buttonText = french; break;
-            case "Turkish": buttonText.buttonText = turkish; break;
-            case "Simplified Chinese": buttonText.buttonText = simpChinese; break;
-            case "Traditional Chinese": buttonText.buttonText = tradChinese; break;
-            case "Korean": buttonText.buttonText = korean; break;
-            case "Japanese": buttonText.buttonText = japanese; break;
-            case "Italian": buttonText.buttonText = italian; break;
-            case "German": buttonText.buttonText = german; break;
-            case "Polish": buttonText.buttonText = polish; break;
+            case "English": buttonManager.buttonText = english; break;
+            case "Spanish": buttonManager.buttonText = spanish; break;
+            case "Portuguese": buttonManager.buttonText = portuguese; break;
+            case "Russian": buttonManager.buttonText = russian; break;
+            case "French": buttonManager.buttonText = french; break;
+            case "Turkish": buttonManager.buttonText = turkish; break;
+            case "Simplified Chinese": buttonManager.buttonText = simpChinese; break;
+            case "Traditional Chinese": buttonManager.buttonText = tradChinese; break;
+            case "Korean": buttonManager.buttonText = korean; break;
+            case "Japanese": buttonManager.buttonText = japanese; break;
+            case "Italian": buttonManager.buttonText = italian; break;
+            case "German": buttonManager.buttonText = german; break;
+            case "Polish": buttonManager.buttonText = polish; break;
         }
     }
     #endregion

@@ -19,11 +19,11 @@ public class tvInteractionScript : MonoBehaviour, IInteractive, ICrosshair
         if(cooldown <= 0)
         {
             cooldown = 0.2f;
-            StartCoroutine(What());
+            StartCoroutine(ToggleTv());
         }
     }
 
-    IEnumerator What(){
+    IEnumerator ToggleTv(){
         tvToggle = !tvToggle;
         tvSound.Play();
         // Volume changes at the end of the frame, after the click sound has started.

@@ -113,11 +113,11 @@ public class vicHintManagerScript : MonoBehaviour
     /// </summary>
     public void Quip()
     {
-        int temp1 = progressManager.instance.rec1;
-        int temp2 = progressManager.instance.rec2;
-        int temp3 = progressManager.instance.rec3;
-        int temp4 = FileBasedPrefs.GetInt("Flashed", 0);
-        int temp5 = FileBasedPrefs.GetInt("iBlakeFirstTime", 0);
+        int rec1 = progressManager.instance.rec1;
+        int rec2 = progressManager.instance.rec2;
+        int rec3 = progressManager.instance.rec3;
+        int flashed = FileBasedPrefs.GetInt("Flashed", 0);
+        int iBlakeFirstTime = FileBasedPrefs.GetInt("iBlakeFirstTime", 0);
         // No hints in these scenes. The timer keeps running and retrying while the player is here.
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Apartment" || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "OoB_3" || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Bungalow"
             || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "EndingLaboratory" || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "50s_Diner" || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "OOB_Boss"
@@ -125,12 +125,12 @@ public class vicHintManagerScript : MonoBehaviour
         // Waits while another subtitle is on screen, so lines never overlap.
         if (screenspaceSubtitleSystem.instance.isBeingUsed) return;
         // Nothing plays until both rec1 and iBlakeFirstTime are non-zero.
-        if (temp1 == 0 || temp5 == 0) return;
+        if (rec1 == 0 || iBlakeFirstTime == 0) return;
 
         // Reset only after every gate has passed, so a blocked quip is retried rather than
         // skipped.
         quipTimer = 0;
-        if(temp4 == 1)
+        if(flashed == 1)
         {
             // The int overload excludes the maximum, giving 12 to 15.
             int i = Random.Range(12, 16);
@@ -219,7 +219,7 @@ public class vicHintManagerScript : MonoBehaviour
             }
             vicSoundSource.Play();
         }
-        else if (temp3 == 1)
+        else if (rec3 == 1)
         {
             // Gives 8 to 11.
             int i = Random.Range(8, 12);
@@ -306,7 +306,7 @@ public class vicHintManagerScript : MonoBehaviour
             }
             vicSoundSource.Play();
         }
-        else if (temp2 == 1)
+        else if (rec2 == 1)
         {
             // Gives 4 to 7.
             int i = Random.Range(4, 8);
@@ -393,7 +393,7 @@ public class vicHintManagerScript : MonoBehaviour
             }
             vicSoundSource.Play();
         }
-        else if (temp2 == 0)
+        else if (rec2 == 0)
         {
             // Gives 0 to 3.
             int i = Random.Range(0, 4);

@@ -191,14 +191,14 @@ public class MenusTests : GameTest
             (button.english, button.german) = ("Quit", "Beenden");
             GameObject.Find("objectiveText").AddComponent<loc_objective>();
         });
-        var buttonText = button.GetComponent<ButtonManager>();
-        Assert.Equal(("Play", "Quit", "GO TO WORK"), (text.GetComponent<TextMeshProUGUI>().text, buttonText.buttonText, progressManager.instance.objectivetext));
+        var buttonManager = button.GetComponent<ButtonManager>();
+        Assert.Equal(("Play", "Quit", "GO TO WORK"), (text.GetComponent<TextMeshProUGUI>().text, buttonManager.buttonText, progressManager.instance.objectivetext));
         // The options' language list sets the language and refreshes the texts.
         progressManager.instance.language = "German";
         text.ForceRefresh();
         button.StartTextCheck();
         loc_objective.instance.ForceRefresh();
         Host.Frame();
-        Assert.Equal(("Spielen", "Beenden", "Geh zur Arbeit."), (text.GetComponent<TextMeshProUGUI>().text, buttonText.buttonText, progressManager.instance.objectivetext));
+        Assert.Equal(("Spielen", "Beenden", "Geh zur Arbeit."), (text.GetComponent<TextMeshProUGUI>().text, buttonManager.buttonText, progressManager.instance.objectivetext));
     }
 }
