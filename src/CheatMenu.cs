@@ -7,8 +7,6 @@ public class CheatMenu : MonoBehaviour
     /// </summary>
     public void onCommand(GameObject owner)
     {
-        string NAME = owner.name;
-
-        debugConsole.instance.CommandCheck(NAME);
+        debugConsole.instance.CommandCheck(owner.name);
     }
 }

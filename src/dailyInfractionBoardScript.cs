@@ -34,7 +34,7 @@ public class dailyInfractionBoardScript : MonoBehaviour
         // The clock only counts while both on the clock and open; otherwise it shows a plain "0".
         if ((burgerFarmManager.instance.isOnTheClock == true)&&(burgerFarmManager.instance.isOpen == true))
         {
-            shiftTimer.text = GetTrackTime().ToString();
+            shiftTimer.text = GetTrackTime();
         }
         else
         {

@@ -151,7 +151,7 @@ public class debugConsole : MonoBehaviour
 
             case "sdt_freecam":
             player = GameObject.Find("Main Character");
-            GameObject cam = Instantiate(Resources.Load("Free Camera") as GameObject, player.transform.position, Quaternion.identity);
+            Instantiate(Resources.Load("Free Camera") as GameObject, player.transform.position, Quaternion.identity);
             break;
 
             case "sdt_screenshot":

@@ -56,7 +56,7 @@ public class ratbertScript : MonoBehaviour, IInteractive, ICrosshair
         // A new wander point is chosen only once the agent has no path left.
         if (!dead && !agent.hasPath)
         {
-            Vector3 newPos = default(Vector3);
+            Vector3 newPos;
             if (level == "BurgerFarm")
             {
                 // Both branches use the same 15-unit radius around the trash bag.
